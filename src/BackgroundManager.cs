@@ -51,10 +51,10 @@ public class BackgroundManager : MonoBehaviour {
 		// When the camera moves a set number of units from the center of the
 		// background, swap the backgrounds.
 		if (Mathf.Abs(tileToCamera.x) > tileWidth / 2f) {
-			MainTile.Translate(tileToCamera.x > 0 ? tileWidth : -tileWidth, 0f, depth);
+			MainTile.Translate(tileToCamera.x > 0 ? tileWidth : -tileWidth, 0f, 0f);
 		}
 		if (Mathf.Abs(tileToCamera.y) > tileHeight / 2f) {
-			MainTile.Translate(0f, tileToCamera.y > 0f ? tileHeight : -tileHeight, depth);
+			MainTile.Translate(0f, tileToCamera.y > 0f ? tileHeight : -tileHeight, 0f);
 		}
 		
 		// Update all tiles.
