@@ -31,7 +31,7 @@ public static class Levels {
 	}
 
 	static GameObject MainCamera() {
-		GameObject camera = Make("Main Camera", 0, 2);
+		GameObject camera = new GameObject("Main Camera");
 		camera.transform.position = new Vector3(0, 2, -10);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
