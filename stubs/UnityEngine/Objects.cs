@@ -91,9 +91,7 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName) {
-			foreach (MonoBehaviour b in components_.OfType<MonoBehaviour>().ToArray()) {
-				Engine.Call(b, methodName);
-			}
+			Engine.Send(this, methodName);
 		}
 
 		public static GameObject Find(string name) {
