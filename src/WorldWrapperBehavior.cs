@@ -48,7 +48,7 @@ public class WorldWrapperBehavior : MonoBehaviour {
 				shift += new Vector3(0.0f, collider.bounds.size.y, 0.0f);
 			}
 			
-			c.transform.Translate(shift);
+			c.transform.position += shift;
 		} else {
 			Debug.Log(c.tag + " != wrappable");
 		}

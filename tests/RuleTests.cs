@@ -76,11 +76,15 @@ public class RuleTests {
 		Play.Level(1);
 		Transform comet = GameObject.Find("comet").transform;
 		Vector3 centre = GameObject.Find("WorldWrapper").transform.position;
-		foreach (Vector3 side in new[] { new Vector3(1, 0, 0), Vector3.left, new Vector3(0, 1, 0), Vector3.down }) {
-			comet.position = centre + side * 10.5f;
-			Play.Run(1);
-			Assert.True(Vector3.Distance(centre - side * 9.5f, comet.position) < 0.1f);
-			Play.Run(1);
+		// Upright, then turned a quarter about z: the shift is along the world's axes either way.
+		foreach (Quaternion turn in new[] { Quaternion.identity, Quaternion.AngleAxis(90, Vector3.forward) }) {
+			comet.rotation = turn;
+			foreach (Vector3 side in new[] { new Vector3(1, 0, 0), Vector3.left, new Vector3(0, 1, 0), Vector3.down }) {
+				comet.position = centre + side * 10.5f;
+				Play.Run(1);
+				Assert.True(Vector3.Distance(centre - side * 9.5f, comet.position) < 0.1f);
+				Play.Run(1);
+			}
 		}
 	}
 }
