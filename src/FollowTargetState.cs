@@ -71,7 +71,7 @@ public class FollowTargetState : PlayerState {
 		float distanceToTarget = General.Distance(gameObject, target_);
 				
 		//if we're within the target goal proximity
-		if (InProximityRegion(distanceToTarget)){
+		if (target_ == playerInfo_.GetTarget() && InProximityRegion(distanceToTarget)){
 			//we're done
 			return targetReachedState_;
 		}
