@@ -67,7 +67,7 @@ public class OrchestraBehavior : MonoBehaviour {
 			//if we're complete
 			if (swellInfo.time > swellTime){
 				//remove from swelling list
-				swellingTracks_.RemoveAt(i);
+				swellingTracks_.RemoveAt(i--);
 				//set volume
 				audioSources_[swellInfo.track].volume = volume;
 				
