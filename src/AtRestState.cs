@@ -29,7 +29,7 @@ public class AtRestState : PlayerState {
 	
 	public override State Transition(){
 		//if we can no longer measure the distance to the mouse
-		if (playerInfo_ == null){
+		if (playerInfo_ == null || playerInfo_.mouseTarget == null){
 			return null;
 		}
 		

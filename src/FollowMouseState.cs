@@ -97,7 +97,7 @@ public class FollowMouseState : PlayerState {
 	}
 	
 	public override void Input(){
-		if (playerInfo_ == null){
+		if (playerInfo_ == null || playerInfo_.mouseTarget == null){
 			return;
 		}
 		
