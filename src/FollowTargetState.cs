@@ -42,7 +42,7 @@ public class FollowTargetState : PlayerState {
 		}
 		
 		//crap out if our target doesn't have an Orbit component;
-		Orbit orbitBehavior = (Orbit)target_.GetComponent<Orbit>();
+		Orbit orbitBehavior = target_.GetComponent<Orbit>();
 		if (orbitBehavior == null){
 			throw new Exception(NO_ORBIT_MSG);
 		}
