@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, in its order, on the example's levels.
+// One test for each thing the game does, on the example's levels.
 public class JobTests {
 	static WakeCounterInfo Counter { get { return GameObject.Find("WakeCounter").GetComponent<WakeCounterInfo>(); } }
 
