@@ -39,7 +39,7 @@ static class Play {
 
 	// Puts the mouse over the point (x, y, 0) as the camera stands now.
 	public static void Aim(float x, float y) {
-		float pixels = Screen.height / 2 / (-Camera.z * (float)Math.Tan(Math.PI / 6));
+		float pixels = Screen.height / 2 / (-Camera.z * (float)Math.Tan(UnityEngine.Camera.main.fieldOfView * Mathf.Deg2Rad / 2));
 		Input.mousePosition = new Vector3(Screen.width / 2 + (x - Camera.x) * pixels, Screen.height / 2 + (y - Camera.y) * pixels, 0);
 	}
 
